@@ -7,6 +7,13 @@ namespace RimWorldModSuppressibleFireArms
 {
     public partial class Suppressible_Bullet : Bullet
     {
+        // Ticks between sweeps.
+        private const int CHKTICKS = 5;
+        // Severity per point of damage.
+        private const float SUPFACTOR = 0.05f;
+        private int ticksToImpactWhenSupChecked;
+        private List<Pawn> alreadyEffectedPawns;
+
         private Vector3 LastPosition
         {
             get
@@ -60,7 +67,7 @@ namespace RimWorldModSuppressibleFireArms
                 var things = GridsUtility.GetThingList(cell);
                 foreach (var thing in things)
                 {
-                    if (thing is Pawn && (!alreadyEffectedPawns.Contains(thing as Pawn)))
+                    if (thing is Pawn && (!alreadyEffectedPawns.Contains(thing as Pawn)) && thing != this.launcher)
                     {
                         // Severity scales with the bullet's base damage; SUPFACTOR times
                         // damageAmountBase.
@@ -108,10 +115,10 @@ namespace RimWorldModSuppressibleFireArms
 
         private void addAdjustmentCell(List<IntVec3> list, IntVec3 pos, int radius)
         {
-            // Upper bounds are exclusive, so radius 3 covers a 6x6 block, not 7x7.
-            for (int i = pos.x - radius; i < pos.x + radius; i++)
+            // Upper bounds are inclusive, so radius 3 covers the 7x7 square around the cell.
+            for (int i = pos.x - radius; i <= pos.x + radius; i++)
             {
-                for (int j = pos.z - radius; j < pos.z + radius; j++)
+                for (int j = pos.z - radius; j <= pos.z + radius; j++)
                 {
                     IntVec3 c = new IntVec3(i, pos.y, j);
                     if (c.InBounds() && (!list.Contains(c)))
