@@ -104,7 +104,7 @@ namespace Verse
                     defs.Add((Def)Read(element, FindType(element.Name.LocalName)));
             foreach (Action resolve in crossRefs)
                 resolve();
-            foreach (Type type in modAssemblies.SelectMany(a => a.GetTypes()).Where(t => t.IsDefined(typeof(StaticConstructorOnStartup), false)))
+            foreach (Type type in ModTypes.Where(t => t.IsDefined(typeof(StaticConstructorOnStartup), false)))
                 RuntimeHelpers.RunClassConstructor(type.TypeHandle);
         }
 

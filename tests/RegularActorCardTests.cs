@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
 using RegularActorCard;
 using Verse;
 using Xunit;
@@ -34,12 +35,12 @@ public class RegularActorCardTests
         LoadSwitches("<bTriggerUnfortune>true</bTriggerUnfortune><bTriggerSuperUnfortune>true</bTriggerSuperUnfortune>");
         Scribe.SaveGame(save);
         Assert.Equal(new[] { "true", "true" }, new[] { "bTriggerUnfortune", "bTriggerSuperUnfortune" }
-            .Select(label => (string)System.Xml.Linq.XElement.Load(save).Element(label)));
+            .Select(label => (string)XElement.Load(save).Element(label)));
 
         LoadSwitches("");
         Assert.False(UnregularEventManager.Inst.CanTriggerSuperUnfortune());
         Scribe.SaveGame(save);
-        Assert.Empty(System.Xml.Linq.XElement.Load(save).Elements());
+        Assert.Empty(XElement.Load(save).Elements());
     }
 
     [Fact]
