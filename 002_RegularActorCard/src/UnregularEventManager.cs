@@ -11,15 +11,15 @@ namespace RegularActorCard
             get
             {
                 // Lazy singleton: created on first use and shared by every pawn check.
-                if (instint == null)
+                if (instance == null)
 		        {
-                    instint = new UnregularEventManager();
+                    instance = new UnregularEventManager();
 		        }
-		        return instint;
+		        return instance;
             }
         }
         public UnregularEventManager(){}
-        private static UnregularEventManager instint = null;
+        private static UnregularEventManager instance = null;
         private int lastTick = -1;
 
         private bool bTriggerUnfortune = false;
@@ -53,11 +53,11 @@ namespace RegularActorCard
         {
         }
 
-        public void UnfortuneEvent(Pawn victom)
+        public void UnfortuneEvent(Pawn victim)
         {
         }
 
-        public void SuperUnfortuneEvent(Pawn Initiater)
+        public void SuperUnfortuneEvent(Pawn initiator)
         {
         }
 
