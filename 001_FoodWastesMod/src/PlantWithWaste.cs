@@ -24,9 +24,9 @@ namespace FoodWastesMod
         	Log.Message("try to spawn");
             // Waste scales with the square root of growth, so a half-grown plant still yields
             // about 71 percent: corn at growth 0.5 gives (int)(75 * 0.707) = 53.
-            float num = (float)Math.Sqrt((double)(this.growthInt));
+            float growthFactor = (float)Math.Sqrt(this.growthInt);
             
-            int total_count = (int)(PlantWasteAmountOf.getAmount(this.def.defName) * num);
+            int total_count = (int)(PlantWasteAmountOf.getAmount(this.def.defName) * growthFactor);
             // Truncation or a zero base amount, such as haygrass, can give zero; nothing is
             // spawned then.
             if (total_count <= 0)
