@@ -20,8 +20,8 @@ namespace RimWorldModSuppressibleFireArms
             {
                 // Fraction of the path already covered when ticksToImpactWhenSupChecked was
                 // recorded, e.g. 30 of 40 starting ticks left gives 0.25 of origin-to-destination.
-                Vector3 vector = (destination - origin) * (1f - (float)ticksToImpactWhenSupChecked / (float)base.StartingTicksToImpact);
-                return origin + vector + Vector3.up * def.Altitude;
+                Vector3 travelled = (destination - origin) * (1f - (float)ticksToImpactWhenSupChecked / base.StartingTicksToImpact);
+                return origin + travelled + Vector3.up * def.Altitude;
             }
         }
 
@@ -71,8 +71,7 @@ namespace RimWorldModSuppressibleFireArms
                     {
                         // Severity scales with the bullet's base damage; SUPFACTOR times
                         // damageAmountBase.
-                        float Severity = SUPFACTOR * this.def.projectile.damageAmountBase;
-                        HealthUtility.AdjustSeverity(thing as Pawn, HediffDef.Named("Suppression"), Severity);
+                        HealthUtility.AdjustSeverity(thing as Pawn, HediffDef.Named("Suppression"), SUPFACTOR * this.def.projectile.damageAmountBase);
                         alreadyEffectedPawns.Add(thing as Pawn);
                     }
                 }
@@ -85,12 +84,12 @@ namespace RimWorldModSuppressibleFireArms
 
             // Width of one cell in world units; steps of a thirtieth of it keep the walk from
             // skipping cells.
-            float offset = (new IntVec3(1, 0, 0).ToVector3().x - new IntVec3(0, 0, 0).ToVector3().x);
-            float pecision = offset / 30;
-            Vector3 v = (curPosition - lastPosition).normalized * pecision;
+            float cellWidth = new IntVec3(1, 0, 0).ToVector3().x - new IntVec3(0, 0, 0).ToVector3().x;
+            float precision = cellWidth / 30;
+            Vector3 intervalVec = (curPosition - lastPosition).normalized * precision;
 
-            Vector3 nwv = new Vector3();
-            nwv.Set(lastPosition.x, lastPosition.y, lastPosition.z);
+            Vector3 curVec = new Vector3();
+            curVec.Set(lastPosition.x, lastPosition.y, lastPosition.z);
 
             float distance = (curPosition - lastPosition).magnitude;
 
@@ -98,16 +97,16 @@ namespace RimWorldModSuppressibleFireArms
             affectedCells.Add(oldc);
             // The zero-distance guard stops an endless loop when the normalized step vector is
             // zero.
-            while (distance > 0f && (nwv - lastPosition).magnitude <= distance)
+            while (distance > 0f && (curVec - lastPosition).magnitude <= distance)
             {
-                IntVec3 newc = IntVec3.FromVector3(nwv);
+                IntVec3 newc = IntVec3.FromVector3(curVec);
                 if (oldc != newc)
                 {
                     addAdjustmentCell(affectedCells, newc, radius);
                     oldc = newc;
                 }
 
-                nwv += v;
+                curVec += intervalVec;
             }
 
             return affectedCells;
